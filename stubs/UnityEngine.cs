@@ -40,7 +40,7 @@ namespace UnityEngine
         public string tag = "Untagged";
         public bool activeSelf = true;
         public Transform transform;
-        internal List<Component> components = new List<Component>();
+        internal List<Component> components = new();
 
         public GameObject(string name)
         {
@@ -110,9 +110,9 @@ namespace UnityEngine
     /// </summary>
     public static class Engine
     {
-        public static List<GameObject> objects = new List<GameObject>();
-        internal static List<(MonoBehaviour script, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
-        static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+        public static List<GameObject> objects = new();
+        internal static List<(MonoBehaviour script, string method, float at)> invokes = new();
+        static HashSet<(Collider2D, Collider2D)> touching = new();
 
         // The scene's objects go, and the scene registered under that name is built and started.
         public static void Load(string scene)
@@ -232,8 +232,8 @@ namespace UnityEngine
     // The host sets the keys held, the keys that went down and the pointer for each frame.
     public static class Input
     {
-        public static HashSet<KeyCode> keys = new HashSet<KeyCode>();
-        public static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+        public static HashSet<KeyCode> keys = new();
+        public static HashSet<KeyCode> keysDown = new();
         public static Vector3 mousePosition;
         public static GameObject dragging;
         public static bool GetKey(KeyCode key) => keys.Contains(key);
@@ -248,7 +248,7 @@ namespace UnityEngine
 
     public class Camera
     {
-        public static Camera main = new Camera();
+        public static Camera main = new();
 
         // Orthographic, 5 units above and below its centre at (0, 0), on a 1920×1080 screen: 108 pixels a unit.
         public Vector3 ScreenToWorldPoint(Vector3 position) => new Vector3((position.x - 960) / 108, (position.y - 540) / 108, position.z);
@@ -266,7 +266,7 @@ namespace UnityEngine
 
         static Dictionary<string, int> Load() => File.Exists(path)
             ? File.ReadAllLines(path).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]))
-            : new Dictionary<string, int>();
+            : new();
 
         public static bool HasKey(string key) => Load().ContainsKey(key);
 
@@ -304,7 +304,7 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+        public static Dictionary<string, Action> scenes = new();
         public static string activeScene;
         internal static string next;
 
