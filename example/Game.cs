@@ -1,5 +1,4 @@
-// The host's part: builds in code the objects of the four scenes that the scripts find or are joined to,
-// and plays them over the Unity stand-in in stubs/ from typed commands, one a line.
+// The host's part: builds the four scenes in code and plays them over the Unity stand-in from typed commands.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -16,7 +15,7 @@ public class Game
         var game = new Game();
         string line;
         while (!Application.hasQuit && (line = Console.ReadLine()) != null)
-            game.Command(line);
+            Console.WriteLine(game.Command(line));
     }
 
     public Game()
@@ -28,9 +27,7 @@ public class Game
         Engine.Load("Start");
     }
 
-    /// <summary>
-    /// Plays one command and returns, as it prints, what the screen would show.
-    /// </summary>
+    // Plays one command and returns what the screen would show.
     public string Command(string line)
     {
         var word = line.Split(' ');
@@ -40,63 +37,52 @@ public class Game
             {
                 case "click":
                     if (!buttons.ContainsKey(word[1]))
-                        return Say("no button " + word[1] + " here");
+                        return "no button " + word[1] + " here";
                     buttons[word[1]]();
-                    Frames(1);
+                    Frames("0");
                     break;
                 case "press":
                 case "hold":
                     if (!Enum.TryParse(word[1], out KeyCode key))
-                        return Say("no key " + word[1]);
+                        return "no key " + word[1];
                     Input.keys.Add(key);
                     Input.keysDown.Add(key);
-                    Frames(word[0] == "press" ? 1 : Seconds(word[2]));
+                    Frames(word[0] == "press" ? "0" : word[2]);
                     break;
                 case "drag":
                     var catcher = GameObject.FindGameObjectsWithTag("catch");
                     if (catcher.Length == 0)
-                        return Say("no catcher here");
-                    // The pointer, pressed on the catcher, moves along the catcher's row.
+                        return "no catcher here";
                     Input.mousePosition = new Vector3(float.Parse(word[1]), 54, 0);
                     Input.dragging = catcher[0];
-                    Frames(1);
+                    Frames("0");
                     break;
                 case "wait":
-                    Frames(Seconds(word[1]));
+                    Frames(word[1]);
                     break;
                 default:
                     throw new FormatException();
             }
         }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+        catch (Exception e) when (e is FormatException or IndexOutOfRangeException)
         {
-            return Say("commands: click NAME, press KEY, hold KEY SECONDS, drag X, wait SECONDS");
+            return "commands: click NAME, press KEY, hold KEY SECONDS, drag X, wait SECONDS";
         }
         var shown = SceneManager.activeScene;
-        foreach (var o in Engine.objects)
+        foreach (var o in Engine.objects.FindAll(o => o.activeSelf))
         {
-            if (!o.activeSelf)
-                continue;
-            if (o.GetComponent<Text>() != null)
-                shown += "; " + o.name + ": " + o.GetComponent<Text>().text;
+            if (o.GetComponent<Text>() is Text label)
+                shown += "; " + o.name + ": " + label.text;
             if (o.tag != "Untagged")
                 shown += $"; {o.name} ({o.transform.position.x:F1}, {o.transform.position.y:F1})";
         }
-        return Say(shown);
+        return shown;
     }
 
-    static string Say(string text)
+    // Frames of 1/60 s, at least one; keys that went down are down in the first one only.
+    static void Frames(string seconds)
     {
-        Console.WriteLine(text);
-        return text;
-    }
-
-    static int Seconds(string text) => (int)Math.Round(double.Parse(text) * 60);
-
-    // Frames of 1/60 s; keys that went down are down in the first one only.
-    static void Frames(int count)
-    {
-        for (int i = 0; i < count; i++)
+        for (int i = 0; i < Math.Max(1, Math.Round(double.Parse(seconds) * 60)); i++)
         {
             Engine.Frame(1 / 60f);
             Input.keysDown.Clear();
@@ -128,7 +114,7 @@ public class Game
     {
         var start = new GameObject("game_start").AddComponent<game_start>();
         var rules = new GameObject("rule_openclose").AddComponent<rule_openclose>();
-        // The panel's art is missing: a blank label stands for it.
+        // Blank labels stand for the missing art.
         rules.rule_panel = Label("rule_panel", "").gameObject;
         rules.rule_panel.SetActive(false);
         buttons = new() { ["start"] = start.TaskOnClick, ["rules"] = rules.open_rule, ["close_rules"] = rules.close_rule };
