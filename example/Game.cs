@@ -39,15 +39,16 @@ public class Game
                     if (!buttons.ContainsKey(word[1]))
                         return "no button " + word[1] + " here";
                     buttons[word[1]]();
-                    Frames("0");
+                    Frames(0);
                     break;
                 case "press":
                 case "hold":
                     if (!Enum.TryParse(word[1], out KeyCode key))
                         return "no key " + word[1];
+                    var seconds = word[0] == "press" ? 0 : double.Parse(word[2]);
                     Input.keys.Add(key);
                     Input.keysDown.Add(key);
-                    Frames(word[0] == "press" ? "0" : word[2]);
+                    Frames(seconds);
                     break;
                 case "drag":
                     var catcher = GameObject.FindGameObjectsWithTag("catch");
@@ -55,10 +56,10 @@ public class Game
                         return "no catcher here";
                     Input.mousePosition = new Vector3(float.Parse(word[1]), 54, 0);
                     Input.dragging = catcher[0];
-                    Frames("0");
+                    Frames(0);
                     break;
                 case "wait":
-                    Frames(word[1]);
+                    Frames(double.Parse(word[1]));
                     break;
                 default:
                     throw new FormatException();
@@ -80,9 +81,9 @@ public class Game
     }
 
     // Frames of 1/60 s, at least one; keys that went down are down in the first one only.
-    static void Frames(string seconds)
+    static void Frames(double seconds)
     {
-        for (int i = 0; i < Math.Max(1, Math.Round(double.Parse(seconds) * 60)); i++)
+        for (int i = 0; i < Math.Max(1, Math.Round(seconds * 60)); i++)
         {
             Engine.Frame(1 / 60f);
             Input.keysDown.Clear();

@@ -60,7 +60,7 @@ public class GameObject : Object
 
     public void SetActive(bool value) => activeSelf = value;
 
-    // Finds active objects only.
+    // Both find active objects only.
     public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.activeSelf && o.name == name);
 
     public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.Where(o => o.activeSelf && o.tag == tag).ToArray();
@@ -103,9 +103,7 @@ public class MonoBehaviour : Component
     }
 }
 
-/// <summary>
-/// Runs the scene's objects: the host loads a scene and calls Frame with each frame's seconds.
-/// </summary>
+// Runs the scene: the host loads one and calls Frame with each frame's seconds.
 public static class Engine
 {
     public static List<GameObject> objects = new();
@@ -140,7 +138,9 @@ public static class Engine
             invokes.Remove(due);
             due.script.Send(due.method);
         }
-        Physics();
+        // As in the engine, physics takes no step while time is stopped.
+        if (Time.deltaTime > 0)
+            Physics();
         if (SceneManager.next != null)
             Load(SceneManager.next);
     }
