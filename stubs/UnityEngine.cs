@@ -86,7 +86,7 @@ public class MonoBehaviour : Component
 
     public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
 
-    // Calls a message such as Update by name, as the engine does; an exception is written out and the frame goes on.
+    // Calls a message by name, as the engine does; an exception is written out and the frame goes on.
     internal void Send(string message, params object[] args)
     {
         var method = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
