@@ -15,7 +15,7 @@ public class catch_control : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        
+        PlayerPrefs.SetInt("playerScore", score);
     }
 
     // Update is called once per frame

@@ -78,6 +78,7 @@ public class GameTests
         Engine.Load("fruit catch");
         Catch("B", "bad");
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("heart").Length);
+        Assert.Equal(0, PlayerPrefs.GetInt("playerScore"));
         Assert.Contains("bad_sound", log.ToString());
     }
 
