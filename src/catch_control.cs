@@ -10,7 +10,7 @@ public class catch_control : MonoBehaviour
     int score = 0;
     [SerializeField]
     private Text score_text;
-    private GameObject[] myObjArray;
+    private GameObject[] hearts;
 
     // Start is called before the first frame update
     void Start()
@@ -78,9 +78,9 @@ public class catch_control : MonoBehaviour
         if (collision.tag == "bad")
         {
             Debug.Log("-1");
-            myObjArray = GameObject.FindGameObjectsWithTag("heart");
+            hearts = GameObject.FindGameObjectsWithTag("heart");
             // Removes one heart per bad catch; this throws if no object tagged heart remains.
-            Destroy(myObjArray[0].gameObject);
+            Destroy(hearts[0].gameObject);
 
             GameObject.Find("bad_sound").GetComponent<AudioSource>().Play();
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class lose : MonoBehaviour
 {
-    private GameObject[] myObjArray;
+    private GameObject[] hearts;
     // Start is called before the first frame update
     void Start()
     {
@@ -15,9 +15,9 @@ public class lose : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        myObjArray = GameObject.FindGameObjectsWithTag("heart");
+        hearts = GameObject.FindGameObjectsWithTag("heart");
         // Lives are counted from scene objects, so a scene with no hearts ends at once.
-        if (myObjArray.Length == 0)
+        if (hearts.Length == 0)
         {//生命歸零
             UnityEngine.SceneManagement.SceneManager.LoadScene("over");
         }
