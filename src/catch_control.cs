@@ -65,7 +65,7 @@ public class catch_control : MonoBehaviour
         {
             Debug.Log("+1");
             score++;
-            score_text.text = (score).ToString();
+            score_text.text = score.ToString();
 
             // Written on every catch so the game-over scene can read the last score after this
             // scene is unloaded.
@@ -80,7 +80,7 @@ public class catch_control : MonoBehaviour
             Debug.Log("-1");
             hearts = GameObject.FindGameObjectsWithTag("heart");
             // Removes one heart per bad catch; this throws if no object tagged heart remains.
-            Destroy(hearts[0].gameObject);
+            Destroy(hearts[0]);
 
             GameObject.Find("bad_sound").GetComponent<AudioSource>().Play();
 

@@ -21,7 +21,7 @@ public class loding : MonoBehaviour
         {
            
             // Each second destroys the digit shown, so digits disappear in the order 3, 2, 1.
-            Destroy(GameObject.Find(x.ToString()).gameObject);
+            Destroy(GameObject.Find(x.ToString()));
             time = 0;
             x -= 1;
           

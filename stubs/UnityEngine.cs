@@ -47,8 +47,6 @@ public class GameObject : Object
         Engine.objects.Add(this);
     }
 
-    public GameObject gameObject => this;
-
     public T AddComponent<T>() where T : Component, new()
     {
         var component = new T { gameObject = this };
