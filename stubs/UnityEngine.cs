@@ -252,7 +252,7 @@ public static class Debug
     public static void Log(object message) => Console.WriteLine(message);
 }
 
-// Ints kept as key=value lines in a plain text file, so they survive a restart.
+// Ints kept as key=value lines in a plain text file, so they survive a restart; written on a change.
 public static class PlayerPrefs
 {
     public static string path = "PlayerPrefs.txt";
@@ -268,6 +268,8 @@ public static class PlayerPrefs
     public static void SetInt(string key, int value)
     {
         var prefs = Load();
+        if (prefs.TryGetValue(key, out var old) && old == value)
+            return;
         prefs[key] = value;
         File.WriteAllLines(path, prefs.Select(p => p.Key + "=" + p.Value));
     }
